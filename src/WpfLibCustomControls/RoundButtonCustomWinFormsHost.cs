@@ -35,7 +35,7 @@ namespace WpfLibCustomControls
             {
                 if (this.RoundButton != null)
                 {
-                    return (System.Windows.Size)this.RoundButton.GetElementPixelSize(this.RoundButton.btnRound);
+                    return this.RoundButton.GetElementPixelSize(this.RoundButton.btnRound);
                 }
                 else
                     return new System.Windows.Size(0, 0);
